@@ -24,4 +24,10 @@ public class BtnPlusMoney : MonoBehaviour
         Camera.main.SendMessage("ClearItems");
         Camera.main.SendMessage("HideConnectHighscoreButton");
     }
+
+    void AdjustPanelPosition()
+    {
+        // The scroll overshoots on purpose; the list's bounds stop it at its last section.
+        packagesPanel.ConstrainToBounds(true);
+    }
 }

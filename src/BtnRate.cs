@@ -26,15 +26,15 @@ public class BtnRate : MonoBehaviour
     void OnClick()
     {
         // Any other version leaves the click without effect.
-        if (Constants.version == Constants.VERSION.Android)
+        if (Constants.version == Constants.VERSION.ANDROID)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.seldelia.zombiechickens");
         }
-        else if (Constants.version == Constants.VERSION.iOS)
+        else if (Constants.version == Constants.VERSION.IOS)
         {
             Application.OpenURL("https://itunes.apple.com/us/app/zombie-chickens/id567902475?ls=1&mt=8");
         }
-        else if (Constants.version == Constants.VERSION.Amazon)
+        else if (Constants.version == Constants.VERSION.AMAZON)
         {
             Application.OpenURL("http://www.amazon.com/");
         }
