@@ -33,7 +33,9 @@ namespace UnityEngine {
 		/// <summary>Builds the named scene's objects; set by the host.</summary>
 		public static Action<string> buildScene;
 		public static string scene { get; private set; }
-		public static bool quit { get; internal set; }
+		public static bool quit;
+		/// <summary>Unscaled seconds run so far.</summary>
+		public static float realTime { get; private set; }
 		public static string prefsPath = "prefs.txt";
 
 		/// <summary>Ends the current scene's objects and builds the named one; Awake runs once all exist.</summary>
@@ -74,7 +76,9 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			frame++;
-			Time.deltaTime = Time.timeScale / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+			float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+			realTime += dt;
+			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			foreach (MonoBehaviour m in Live()) {

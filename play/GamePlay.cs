@@ -1,0 +1,5 @@
+// Part of the host: the GamePlay scene.
+public static partial class Scenes {
+	static void GamePlay() {
+	}
+}
