@@ -97,7 +97,10 @@ public static class Host {
 		foreach (Component c in go.GetComponentsInChildren<Component>(true)) {
 			if (c.gameObject != go || c is Transform) continue;
 			List<string> parts = new List<string>();
-			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) parts.Add(f.Name + "=" + Format(f.GetValue(c)));
+			// The game's own private fields too, such as Spawner's round.
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)) {
+				if (f.IsPublic || f.DeclaringType.Assembly == typeof(Main).Assembly) parts.Add(f.Name + "=" + Format(f.GetValue(c)));
+			}
 			foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)) {
 				if (p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object) && p.GetIndexParameters().Length == 0) parts.Add(p.Name + "=" + Format(p.GetValue(c)));
 			}
@@ -107,8 +110,14 @@ public static class Host {
 
 	static string Format(object v) {
 		UnityEngine.Object o = v as UnityEngine.Object;
-		if (o != null) return o is Material ? "color " + ((Material)o).color : o.name;
-		if (v is IList && !(v is string)) return "[" + ((IList)v).Count + "]";
+		if (v is UnityEngine.Object) return !o ? "null" : o is Material ? "color " + ((Material)o).color : o.name;
+		IList list = v as IList;
+		if (list != null && list.Count > 0 && list[0] is UnityEngine.Object && list.Count <= 12) {
+			List<string> names = new List<string>();
+			foreach (object item in list) names.Add(Format(item));
+			return "[" + string.Join(",", names) + "]";
+		}
+		if (list != null) return "[" + list.Count + "]";
 		if (v is string) return "\"" + ((string)v).Replace("\n", "\\n") + "\"";
 		return v == null ? "null" : Convert.ToString(v, Invariant);
 	}

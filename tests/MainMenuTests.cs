@@ -30,7 +30,7 @@ public class MainMenuTests {
 		Assert.InRange(System.Math.Abs(bird.position.x), 0.5f, 1f);
 		Assert.True(bird.position.x * bird.velocity.x < 0);
 		Assert.True(Play.Get<Rigidbody>("BackBird1").isKinematic);
-		Play.Run("wait 3");
+		Play.Run("wait 6");
 		Assert.True(bird.isKinematic);
 		Assert.Equal(-999, bird.position.x);
 		Assert.False(Play.Get<Rigidbody>("BackBird1").isKinematic);

@@ -19,9 +19,11 @@ namespace UnityEngine {
 			if (!isKinematic) velocity = velocity + force * Time.fixedDeltaTime;
 		}
 
+		// The project's physics settings are not in this code: this gravity lets a piece launched by
+		// Spawner cross the screen.
 		internal void Step(float dt) {
 			if (isKinematic) return;
-			velocity = velocity + new Vector3(0, -9.81f, 0) * dt;
+			velocity = velocity + new Vector3(0, -1.5f, 0) * dt;
 			transform.position = transform.position + velocity * dt;
 			transform.eulerAngles = transform.eulerAngles + angularVelocity * (57.29578f * dt);
 		}
