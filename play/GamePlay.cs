@@ -7,7 +7,7 @@ using SmoothMoves;
 
 public static partial class Scenes {
 	/// <summary>The formation groups' slots: C chicken, E egg, B bomb, $ coin.</summary>
-	static readonly string[] formations = { "CCCCCCC$$", "CCCCCCEEB", "CCCCCCCCB$", "CCCCCEEBB$", "CCCCCCCC$$", "CCCCEEEEB", "CCCCCCBB$$" };
+	static readonly string[] formations = { "CCCCCCC$$", "CCCCCCEB$", "CCCCCCCCB$", "CCCCCEEBB$", "CCCCCCCC$$", "CCCCEEEB$", "CCCCCCBB$$" };
 
 	static void GamePlay() {
 		GameObject eye = Obj("MainCamera", null);

@@ -40,6 +40,16 @@ public class MenuButtonTests {
 	}
 
 	[Fact]
+	public void TheSavedLanguageAppliesAtStart() {
+		Play.Fresh();
+		PlayerPrefs.SetInt("idxLanguage", 9);
+		Play.Run("load MainMenu", "wait 0.1");
+		Assert.Equal("icon_flag_korea", Play.Get<UISprite>("Flag").spriteName);
+		Assert.Equal("Korean", Localization.instance.currentLanguage);
+		Assert.Equal("UnicodeFont", Play.Get<UILabel>("ShareText").font.name);
+	}
+
+	[Fact]
 	public void SoundToggleIsSavedAndAppliesAtTheNextStart() {
 		Play.Fresh("load MainMenu", "wait 0.1", "click BtnOptions", "wait 1.5", "click BtnSound");
 		Assert.Equal(0, AudioListener.volume);

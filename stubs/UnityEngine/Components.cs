@@ -30,7 +30,7 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Behaviour {
-		public float orthographicSize = 6;
+		const float orthographicSize = 6;
 
 		public static Camera main {
 			get {
@@ -87,7 +87,7 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
-		public float duration = 1;
+		const float duration = 1;
 		float born = Time.time;
 
 		public bool IsAlive(bool withChildren) {

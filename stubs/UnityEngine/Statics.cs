@@ -9,7 +9,7 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float timeScale = 1;
-		public static readonly float fixedDeltaTime = 0.02f;
+		internal const float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
