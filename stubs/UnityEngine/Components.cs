@@ -117,11 +117,10 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying;
 
-		public void Play() { isPlaying = true; }
+		public void Play() {}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() {}
 	}
 
 	public class AudioListener : Behaviour {
