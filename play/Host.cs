@@ -56,6 +56,7 @@ public static class Host {
 				while (Engine.realTime < end && !Engine.quit) Engine.Frame();
 				break;
 			case "click":
+				Engine.Starts();
 				if (!UICamera.Click(Find(w[1]))) Console.WriteLine("(the tap is not delivered)");
 				break;
 			case "tap":

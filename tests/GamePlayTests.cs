@@ -94,7 +94,7 @@ public class GamePlayTests {
 	public void HomeRestoresTimeHidesTheShopListAndLoadsTheMenu() {
 		Play.Fresh("mode Normal_Red", "load GamePlay", "wait 0.1");
 		Match.main.gameOver = true;
-		string output = Play.Run("wait 0.1", "click BtnShop", "wait 0.1", "click BtnShopHome");
+		string output = Play.Run("wait 0.1", "click BtnShop", "click BtnShopHome");
 		Assert.Contains("TapJoy.DismissBanner", output);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Play.Get<UICamera>("ShopCamera").enabled);

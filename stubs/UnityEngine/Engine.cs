@@ -81,12 +81,7 @@ namespace UnityEngine {
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			foreach (MonoBehaviour m in Live()) {
-				if (!m.started && Running(m)) {
-					m.started = true;
-					Call(m, "Start", null);
-				}
-			}
+			Starts();
 			for (fixedClock += Time.deltaTime; fixedClock >= Time.fixedDeltaTime; fixedClock -= Time.fixedDeltaTime) {
 				foreach (MonoBehaviour m in Live()) {
 					if (m.started && Running(m)) Call(m, "FixedUpdate", null);
@@ -119,6 +114,16 @@ namespace UnityEngine {
 				string level = levelToLoad;
 				levelToLoad = null;
 				Load(level);
+			}
+		}
+
+		/// <summary>Runs Start on each object switched on since it last ran, as before a frame's tap.</summary>
+		public static void Starts() {
+			foreach (MonoBehaviour m in Live()) {
+				if (!m.started && Running(m)) {
+					m.started = true;
+					Call(m, "Start", null);
+				}
 			}
 		}
 
