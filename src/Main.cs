@@ -52,12 +52,21 @@ public class Main : MonoBehaviour {
 	
 	Spawner spawner;
 	bool matchOver;
+	Vector3[] groupPositions;
+	Quaternion[] groupRotations;
 	
 	void Awake () {
 		spawner = GetComponent<Spawner>();
 	}
 	
 	void Start () {
+		// Where the scene placed the challenge's groups.
+		groupPositions = new Vector3[spawner.formationGroup.Length];
+		groupRotations = new Quaternion[spawner.formationGroup.Length];
+		for (int i = 0; i < groupPositions.Length; i++) {
+			groupPositions[i] = spawner.formationGroup[i].position;
+			groupRotations[i] = spawner.formationGroup[i].rotation;
+		}
 		Restart();
 	}
 	
@@ -121,6 +130,16 @@ public class Main : MonoBehaviour {
 		foreach (Rigidbody rig in Pieces(true)) {
 			if (rig.position.y < LAUNCH_Y && Falling(rig)) {
 				Park(rig);
+			}
+		}
+		// So is a challenge's group that falls back, after the pieces on it: back where the scene
+		// placed it.
+		for (int i = 0; i < groupPositions.Length; i++) {
+			Rigidbody group = spawner.formationGroup[i].rigidbody;
+			if (group != null && group.position.y < LAUNCH_Y && Falling(group)) {
+				Park(group);
+				group.transform.position = groupPositions[i];
+				group.transform.rotation = groupRotations[i];
 			}
 		}
 	}

@@ -501,6 +501,7 @@ public void Restart() {
 		
 		
 		timeToSpawn = 0f;
+		chalengeRound = 0;
 		canStartCount = true;
 		spawnMoment = SPAWN_TIME;
 		// 0.9 is the time scale every branch here treats as normal speed. Other scales speed up

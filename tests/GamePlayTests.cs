@@ -58,6 +58,18 @@ public class GamePlayTests {
 		Assert.Equal(7, Match.Private<int>(Match.spawner, "chalengeRound"));
 		Play.Run("wait 0.1");
 		Assert.True(Engine.Find("PostMatch").active);
+
+		// Replayed, the challenge launches the seven groups again from the first, on screen.
+		Play.Run("click BtnReplay", "wait 1.2");
+		List<string> launched = new List<string>();
+		output = Match.Until(() => {
+			foreach (Transform formation in Match.spawner.formationGroup) {
+				if (!formation.rigidbody.isKinematic && formation.position.y > -7 && !launched.Contains(formation.name)) launched.Add(formation.name);
+			}
+			return Match.main.gameOver;
+		});
+		Assert.Equal("Formation0 Formation1 Formation2 Formation3 Formation4 Formation5 Formation6", string.Join(" ", launched));
+		Assert.Contains("CHALENGE COMPLETE", output);
 	}
 
 	[Fact]
