@@ -31,7 +31,10 @@ public static partial class Scenes {
 		ghost.AddComponent<Renderer>();
 		ghost.AddComponent<BulletTimeFX>();
 		Engine.Asset(ghost);
-		main.rigChickens = Pool("Chicken", 12, 10, ghost).ToArray();
+		// Chicken rain's levels 1 to 5 (frequenceLevel runs to 5) last this many seconds.
+		float[] rainTimes = { 3, 5, 7, 9, 11 };
+		// Enough chickens for a wave and a chicken every 0.25 s of the longest rain.
+		main.rigChickens = Pool("Chicken", 8 + 4 * (int)rainTimes[rainTimes.Length - 1], 10, ghost).ToArray();
 		main.rigEggs = Pool("Egg", 6, 11, ghost).ToArray();
 		main.rigBombs = Pool("Bomb", 4, 0, ghost).ToArray();
 		main.rigCoins = Pool("Coin", 4, 9, ghost).ToArray();
@@ -68,7 +71,7 @@ public static partial class Scenes {
 		GameObject rain = Obj("RainEffect", eye, 9999, 9999);
 		rain.AddComponent<CFX2_AutoRotate>();
 		Rigidbody bulletTime = PowerUp<PowerBulletTime>("PowerBulletTime", "power_bullet_time", new float[] { 4, 6, 8 }, new int[] { 1, 2, 3 }, powerEffect);
-		Rigidbody chickenRain = PowerUp<PowerChickenRain>("PowerChickenRain", "power_chicken_rain", new float[] { 3, 5, 7 }, new int[] { 1, 3, 5 }, powerEffect);
+		Rigidbody chickenRain = PowerUp<PowerChickenRain>("PowerChickenRain", "power_chicken_rain", rainTimes, new int[] { 1, 3, 5 }, powerEffect);
 		chickenRain.GetComponent<PowerChickenRain>().puffFX = puff;
 		chickenRain.GetComponent<PowerChickenRain>().rainEffect = rain.transform;
 		main.rigPowerups = new[] { bulletTime, chickenRain };

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using SmoothMoves;
 using Xunit;
@@ -52,21 +53,36 @@ public class PowerUpTests {
 		Assert.All(Match.main.pecasRound, piece => Assert.True(piece.GetComponent<BulletTimeFX>().tmpTrail != null));
 	}
 
+	/// <summary>The chickens on the launch line: launched since the last physics step.</summary>
+	static Rigidbody[] OnTheLaunchLine() {
+		Play.Run("wait 0.002");
+		return System.Array.FindAll(Match.main.rigChickens, chicken => !chicken.isKinematic && chicken.position.y == -5);
+	}
+
 	[Fact]
 	public void ChickenRainPuffsEggsAwayThenRainsChickensForItsTime() {
-		Rigidbody powerUp = Launched("PowerChickenRain", 0, 1);
+		Rigidbody powerUp = Launched("PowerChickenRain", 0, 5);
 		Use(powerUp);
 		Assert.True(Match.spawner.chickenRain);
 		Assert.All(Match.main.rigEggs, egg => Assert.True(egg.isKinematic && egg.position.x == 999));
 		Assert.DoesNotContain(Match.main.pecasRound, piece => piece.name.StartsWith("Egg"));
 		Assert.NotNull(Engine.Find("Puff(Clone)"));
-		int pieces = Match.main.pecasRound.Count;
-		Play.Run("wait 1");
-		Assert.True(Match.main.pecasRound.Count >= pieces + 3);
 
-		// Level 1 rains for 3 counted seconds.
-		Play.Run("wait 2.5");
-		Assert.False(Match.spawner.chickenRain);
+		// The top level, 5, rains a chicken every 0.25 s for 11 counted seconds, and no more after.
+		float start = Time.time;
+		int launched = 0;
+		Rigidbody[] onTheLine = { };
+		void Count() {
+			Rigidbody[] before = onTheLine;
+			onTheLine = OnTheLaunchLine();
+			launched += onTheLine.Except(before).Count();
+		}
+		while (Match.spawner.chickenRain && Time.time - start < 12) Count();
+		Assert.Equal(11, Time.time - start, 1);
+		// A try that finds its chicken flying tries again the next frame, so the last may land a frame or two late.
+		for (int frame = 0; frame < 6; frame++) Count();
+		Assert.InRange(launched, 43, 51);
+		for (int frame = 0; frame < 60; frame++) Assert.Empty(OnTheLaunchLine().Except(onTheLine));
 		Assert.False(powerUp.GetComponent<PowerUp>().inUse);
 	}
 
