@@ -486,6 +486,11 @@ public void Restart() {
 			}
 		}
 		
+		// A match that reached round 20 changed forceMin; the next one starts from Start's value.
+		if(round >= 20){
+			forceMin = 102f / 3;
+		}
+		
 		// The mode decides the starting round and the gap between staggered pieces; Blue again
 		// jumps to round 14.
 		if(GameSettings.mode == GameSettings.GameMode.Normal_Blue){
@@ -502,6 +507,7 @@ public void Restart() {
 		
 		timeToSpawn = 0f;
 		chalengeRound = 0;
+		SPAWN_TIME = 2.5f;
 		canStartCount = true;
 		spawnMoment = SPAWN_TIME;
 		// 0.9 is the time scale every branch here treats as normal speed. Other scales speed up
@@ -919,6 +925,7 @@ public void Restart() {
 			
 			if(main.gameOver){
 				check = false;
+				yield break;
 			}
 
 			int i = Random.Range(0, main.rigChickens.Length);

@@ -90,7 +90,7 @@ public class GamePlayTests {
 	[Fact]
 	public void ReplayParksEverythingAndStartsANewMatchAfterTheFade() {
 		Play.Fresh("mode Normal_Red", "load GamePlay");
-		Match.Until(() => Match.Flying("Chicken") != null);
+		Match.Until(() => Match.round >= 21 && Match.Flying("Chicken") != null);
 		Match.main.gameOver = true;
 		Play.Run("wait 0.1", "click BtnReplay", "click BtnReplay", "wait 0.5");
 		Assert.All(Match.main.rigChickens, piece => Assert.True(piece.isKinematic && piece.position.x == 999));
@@ -99,6 +99,9 @@ public class GamePlayTests {
 		Assert.False(Engine.Find("PostMatch").active);
 		Assert.False(Match.main.gameOver);
 		Assert.Equal(0, Match.round);
+		// The first rounds' pace and push again, though the last match reached round 21.
+		Assert.Equal(2.5f, Match.Private<float>(Match.spawner, "SPAWN_TIME"));
+		Assert.Equal(34f, Match.Private<float>(Match.spawner, "forceMin"));
 		Assert.Equal(1, PlayerPrefs.GetInt("MatchesPlayed"));
 	}
 
