@@ -83,19 +83,19 @@ public class BtnShop : MonoBehaviour
 
 	void UpdateAlphaShop(float a)
 	{
-		UILabel[] mainShopLabelChildren = shop.gameObject.GetComponentsInChildren<UILabel> ();
+		UILabel[] mainShopLabelChildren = shop.gameObject.GetComponentsInChildren<UILabel> (true);
 		foreach(UILabel label in mainShopLabelChildren)
 		{
 			label.alpha = a;
 		}
 		
-		UISlicedSprite[] mainShopSlicedSpriteChildren = shop.gameObject.GetComponentsInChildren<UISlicedSprite> ();
+		UISlicedSprite[] mainShopSlicedSpriteChildren = shop.gameObject.GetComponentsInChildren<UISlicedSprite> (true);
 		foreach(UISlicedSprite sprite in mainShopSlicedSpriteChildren)
 		{
 			sprite.alpha = a;
 		}
 		
-		UISprite[] mainShopSpriteChildren = shop.gameObject.GetComponentsInChildren<UISprite> ();
+		UISprite[] mainShopSpriteChildren = shop.gameObject.GetComponentsInChildren<UISprite> (true);
 		foreach(UISprite sprite in mainShopSpriteChildren)
 		{
 			sprite.alpha = a;
