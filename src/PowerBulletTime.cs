@@ -54,6 +54,7 @@ public class PowerBulletTime : MonoBehaviour {
 		UpdateColorC(new Color(1, 1, 1, 1));
 		StopAllCoroutines();
 		effectEnabled = false;
+		didFadeBack = false;
 		// Time.timeScale is not reset here, so a restart during the effect leaves it at whatever
 		// value it last had.
 		main.powerBulletTimeInUse = false;
@@ -189,9 +190,10 @@ public class PowerBulletTime : MonoBehaviour {
 						GameObject sparkle = Instantiate(rig.GetComponent<BulletTimeFX>().trailEffect, new Vector3(rig.transform.position.x, rig.transform.position.y, rig.transform.position.z + 1), rig.transform.rotation) as GameObject;
 						Transform tmpT = rig.GetComponent<BulletTimeFX>().tmpTrail;
 						if(tmpT != null) {
-							// Bomb trails are only disabled, not destroyed. The restore pass below
-							// checks for a null tmpTrail, so these bombs get no new trail.
+							// Bomb trails are only disabled, not destroyed, and let go, so that the
+							// restore pass below or the next launch gives the bomb a new one.
 							tmpT.GetComponent<TrailRenderer>().enabled = false;
+							rig.GetComponent<BulletTimeFX>().tmpTrail = null;
 						}
 						sparkle.renderer.material.color = new Color(1, 1, 1, 0.5f);
 						sparkle.GetComponent<BulletTimeFX>().Fade();
@@ -247,6 +249,7 @@ public class PowerBulletTime : MonoBehaviour {
 						Transform tmpT = rig.GetComponent<BulletTimeFX>().tmpTrail;
 						if(tmpT != null) {
 							tmpT.GetComponent<TrailRenderer>().enabled = false;
+							rig.GetComponent<BulletTimeFX>().tmpTrail = null;
 						}
 						sparkle.renderer.material.color = new Color(1, 1, 1, 0.5f);
 						sparkle.GetComponent<BulletTimeFX>().Fade();
