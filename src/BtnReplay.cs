@@ -79,7 +79,7 @@ public class BtnReplay : MonoBehaviour
 	
 		foreach(Transform powerup in spawner.powerUp)
 		{
-			powerup.rigidbody.transform.position = new Vector3(999, 0, 0);
+			powerup.position = new Vector3(999, 0, 0);
 			
 			if(!powerup.rigidbody.isKinematic)
 			{
@@ -195,7 +195,7 @@ public class BtnReplay : MonoBehaviour
 		
 		foreach(Transform powerup in spawner.powerUp)
 		{
-			powerup.rigidbody.transform.position = new Vector3(999, 0, 0);
+			powerup.position = new Vector3(999, 0, 0);
 			
 			if(!powerup.rigidbody.isKinematic)
 			{

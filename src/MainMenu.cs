@@ -115,7 +115,7 @@ public class MainMenu : MonoBehaviour
 					if(!chicken.isKinematic){
 						chicken.velocity = Vector3.zero;
 						chicken.angularVelocity = Vector3.zero;
-						chicken.transform.rigidbody.isKinematic = true;
+						chicken.isKinematic = true;
 					}
 				}	
 				else if(chicken.position.x< -900f)

@@ -145,7 +145,7 @@ public class PowerBulletTime : MonoBehaviour {
 		// timeScale set below.
 		iTween.ValueTo(gameObject, iTween.Hash("from", 1f, "to", 0.3f, "time", 0.5f, "onupdate", "UpdateColor", "onupdatetarget", gameObject, "easetype", iTween.EaseType.linear));
 		// Duration comes from the level table. At level 2, levelData[1] is used.
-		timeToFinish = powerup.levelData[(int)(powerup.level) - 1];
+		timeToFinish = powerup.levelData[powerup.level - 1];
 		effectEnabled = true;
 		// Halving timeScale slows the game. The timers below multiply deltaTime by 1.9 so they
 		// roughly track real seconds: 0.5 * 1.9 = 0.95.

@@ -63,7 +63,7 @@ public class PowerChickenRain : MonoBehaviour {
 		}
 		
 		spawner.chickenRain = true;
-		timeToFinish = powerup.levelData[(int)(powerup.level) - 1];
+		timeToFinish = powerup.levelData[powerup.level - 1];
 		effectEnabled = true;
 		powerup.PowerUpEffect();
 	}

@@ -830,7 +830,7 @@ public void Restart() {
 				if(totalPowerup > 0){					
 						// Power-ups take the first slots of the wave and are launched on
 						// alternating sides by their count.
-						SpawnPowerUp(roundPowerups.ToArray()[totalPowerup-1], totalPowerup);
+						SpawnPowerUp(roundPowerups[totalPowerup-1], totalPowerup);
 						totalPowerup --;
 				}else if(totalCoins > 0 && !chickenRain){
 					if(!simultaneous){
@@ -1235,7 +1235,7 @@ public void Restart() {
 				
 				powerUp.rigidbody.AddForce(force); 
 				
-				(powerUp.rigidbody).gameObject.layer = LayerMask.NameToLayer("PowerUpLayer");
+				powerUp.gameObject.layer = LayerMask.NameToLayer("PowerUpLayer");
             }
 		}
 	}
