@@ -16,7 +16,7 @@ public class BtnSoundsConfig : MonoBehaviour
 	void Start()
 	{
 		// Any stored value other than 0 means sound is off.
-		soundsOff = (PlayerPrefs.GetInt("SoundsOff", 0) == 0) ? false : true;
+		soundsOff = PlayerPrefs.GetInt("SoundsOff", 0) != 0;
 		
 		if(soundsOff)
 		{

@@ -904,8 +904,6 @@ public void Restart() {
 	/// </summary>
 	private IEnumerator SpawnChicken(float forceGroup, float posX){
 		
-		int myLayer = 1;
-			
 		float side = 0;
 		
 		if(posX == 999){
@@ -1188,8 +1186,6 @@ public void Restart() {
 			return;
 		}
 		
-		
-		int layer = 1;
 		
 		float posSide = 1;
 		
