@@ -2,26 +2,26 @@ using UnityEngine;
 
 public class BtnConnect : MonoBehaviour {
 	
-	public enum _type {
+	public enum ConnectType {
 		GameCenter,
 		Facebook
 	}
 	
 	public bool isDualButton;
-	public _type type;
+	public ConnectType type;
 	
 	/// <summary>
 	/// Activates the button and sets its type and Icon sprite; it needs a child named Icon.
 	/// </summary>
-	void PrepareButton (_type type) {
+	void PrepareButton (ConnectType type) {
 		gameObject.SetActiveRecursively(true);
 		this.type = type;
 		
 		switch (type) {
-		case _type.GameCenter:
+		case ConnectType.GameCenter:
 			transform.FindChild("Icon").GetComponent<UISlicedSprite>().spriteName = "icon_button_gamecenter";
 			break;
-		case _type.Facebook:
+		case ConnectType.Facebook:
 			transform.FindChild("Icon").GetComponent<UISlicedSprite>().spriteName = "icon_button_facebook";
 			break;
 		}
@@ -29,10 +29,10 @@ public class BtnConnect : MonoBehaviour {
 	
 	void OnClick () {
 		switch (type) {
-		case _type.GameCenter:
+		case ConnectType.GameCenter:
 			Camera.main.SendMessage("GameCenterOK");
 			break;
-		case _type.Facebook:
+		case ConnectType.Facebook:
 			Camera.main.SendMessage("FacebookOK");
 			break;
 		}

@@ -250,7 +250,7 @@ public class Main : MonoBehaviour {
 		}
 		PlayerPrefs.SetInt("MatchesPlayed", PlayerPrefs.GetInt("MatchesPlayed") + 1);
 		
-		btnConnect.SendMessage("PrepareButton", Constants.version == Constants.VERSION.IOS ? BtnConnect._type.GameCenter : BtnConnect._type.Facebook);
+		btnConnect.SendMessage("PrepareButton", Constants.version == Constants.VERSION.IOS ? BtnConnect.ConnectType.GameCenter : BtnConnect.ConnectType.Facebook);
 	}
 	
 	string ScoreKey () {

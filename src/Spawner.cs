@@ -457,8 +457,8 @@ public void StopSpawning() {
 /// </summary>
 public void Restart() {
 		chickenRain = false;
-		foreach(Transform powerUp in powerUp){
-			powerUp.GetComponent<PowerUp>().Reset();
+		foreach(Transform pUp in powerUp){
+			pUp.GetComponent<PowerUp>().Reset();
 		}
 		tmpPowerUp.Clear();
 		powerupFrequenceLevel1.Clear();
@@ -644,7 +644,7 @@ public void Restart() {
 	}
 
 									
-	public IEnumerator SpawnGroup(int _N,bool simultaneous){
+	public IEnumerator SpawnGroup(int level,bool simultaneous){
 		// round is counted before anything else, so the first call runs round 1.
 		round ++;
 		// From round 20 on, forceMin grows 15% per wave and is capped at 30. Because Start leaves
@@ -818,7 +818,7 @@ public void Restart() {
 			
 			
 			// The power-up chance is 5 per level, capped at 20.
-			chanceForPowerUp = _N*5;
+			chanceForPowerUp = level*5;
 			
 			if(chanceForPowerUp > 20){
 				chanceForPowerUp = 20;
@@ -1208,30 +1208,30 @@ public void Restart() {
 			return;
 		}
 		
-		foreach (Transform powerUp in powerUp) {
+		foreach (Transform pUp in powerUp) {
 			// Only launches the pooled object that is the PowerUp passed in, and only if it is
 			// parked and not in use.
-			if ( powerUp.rigidbody.isKinematic && powerUp == p.transform && !powerUp.GetComponent<PowerUp>().inUse && !main.gameOver) {
+			if ( pUp.rigidbody.isKinematic && pUp == p.transform && !pUp.GetComponent<PowerUp>().inUse && !main.gameOver) {
 				
-				powerUp.rigidbody.isKinematic = false;
-				powerUp.position = new Vector3(side, LAYER1_Y, LAYER1_Z);
+				pUp.rigidbody.isKinematic = false;
+				pUp.position = new Vector3(side, LAYER1_Y, LAYER1_Z);
 				audio.clip = lauch;
 				audio.Play ();
 				
-				powerUp.eulerAngles = new Vector3(0,180,0);
+				pUp.eulerAngles = new Vector3(0,180,0);
 				
 				
 				Vector3 force = new Vector3(powerupForce.x, powerupForce.y, 0);
                 
-                powerUp.rigidbody.angularVelocity = new Vector3(0,0,Random.Range(-6f,6f));
+                pUp.rigidbody.angularVelocity = new Vector3(0,0,Random.Range(-6f,6f));
                 
                 if(side > 0){
 					force = new Vector3(force.x*-1, force.y, 0);
 				}
 				
-				powerUp.rigidbody.AddForce(force); 
+				pUp.rigidbody.AddForce(force); 
 				
-				powerUp.gameObject.layer = LayerMask.NameToLayer("PowerUpLayer");
+				pUp.gameObject.layer = LayerMask.NameToLayer("PowerUpLayer");
             }
 		}
 	}
