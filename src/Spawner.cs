@@ -899,8 +899,7 @@ public void Restart() {
 	}
 	
 	/// <summary>
-	/// A posX of 999 means a random side. Random.Range(-7, 7) on ints gives -7 to 6 and never 0
-	/// issues... gives -7 to 6.
+	/// A posX of 999 means a random side: Random.Range(-7, 7) on ints gives -7 to 6.
 	/// </summary>
 	private IEnumerator SpawnChicken(float forceGroup, float posX){
 		
