@@ -8,8 +8,8 @@ using Xunit;
 /// <summary>Drives the host as a player would: a fresh start, then typed commands.</summary>
 static class Play {
 	public static string Fresh(params string[] commands) {
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
-		PlayerPrefs.DeleteAll();
+		// A new empty file each time, so PlayerPrefs starts with no keys.
+		Engine.prefsPath = Path.GetTempFileName();
 		Engine.quit = false;
 		Engine.buildScene = Scenes.Build;
 		Constants.businessModel = Constants.BUSINESS_MODEL.AD_REMOVAL;

@@ -72,11 +72,6 @@ namespace UnityEngine {
 			Save();
 		}
 
-		public static void DeleteAll() {
-			Values().Clear();
-			Save();
-		}
-
 		static void Save() {
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, int> pair in values) lines.Add(pair.Key + "=" + pair.Value);
