@@ -921,7 +921,6 @@ public void Restart() {
 		while(check){
 			
 			if(main.gameOver){
-				check = false;
 				yield break;
 			}
 
